@@ -14,8 +14,7 @@ public class PainFade : MonoBehaviour
 		tex.SetPixel(0, 0, color);
 		tex.Apply();
 
-		// painFadeObj is hidden from the Inspector, so it must be set on the prefab before FadeIn
-		// runs.
+		painFadeObj = gameObject;
 		painFadeObj.layer = 14;
 		painFadeObj.AddComponent<GUITexture>();
 		painFadeObj.transform.position = new Vector3(0.5f, 0.5f, 1000);
