@@ -48,6 +48,10 @@ public static class Program
 		{
 			Console.WriteLine("can't read \"" + line + "\"; " + Usage);
 		}
+		catch (Exception e)
+		{
+			Console.WriteLine(e.GetType().Name + ": " + e.Message);
+		}
 	}
 
 	// A tap on a button: its public method on the first active object whose script has it.
@@ -56,7 +60,7 @@ public static class Program
 		foreach (GameObject go in Host.Objects.Where(g => g.activeInHierarchy))
 			foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
 			{
-				MethodInfo method = script.GetType().GetMethod(name, Type.EmptyTypes);
+				MethodInfo method = script.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes);
 				if (method == null)
 					continue;
 				object result = method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
