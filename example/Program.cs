@@ -125,15 +125,15 @@ public static class Program
 		foreach (GameObject go in Host.Objects.Where(g => g.activeInHierarchy))
 		{
 			string line = $"{go.name} at {go.transform.position} turned {go.transform.eulerAngles}";
-			if (go.transform is RectTransform)
-				line += " anchored " + ((RectTransform)go.transform).anchoredPosition;
-			if (go.GetComponent<Image>() != null)
-				line += $" fill {go.GetComponent<Image>().fillAmount:F2}";
-			if (go.GetComponent<Text>() != null)
-				line += $" text \"{go.GetComponent<Text>().text}\"";
-			if (go.guiTexture != null)
-				line += $" flash alpha {go.guiTexture.color.a:F2}";
-			if (go.GetComponent<AudioSource>() != null && go.GetComponent<AudioSource>().isPlaying)
+			if (go.transform is RectTransform rect)
+				line += " anchored " + rect.anchoredPosition;
+			if (go.GetComponent<Image>() is Image image)
+				line += $" fill {image.fillAmount:F2}";
+			if (go.GetComponent<Text>() is Text text)
+				line += $" text \"{text.text}\"";
+			if (go.guiTexture is GUITexture flash)
+				line += $" flash alpha {flash.color.a:F2}";
+			if (go.GetComponent<AudioSource>() is AudioSource audio && audio.isPlaying)
 				line += " playing";
 			Console.WriteLine(line);
 			foreach (ImageEffectBase effect in go.GetComponents<ImageEffectBase>())
