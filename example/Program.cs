@@ -134,7 +134,7 @@ public static class Program
 			if (go.guiTexture is GUITexture flash)
 				line += $" flash alpha {flash.color.a:F2}";
 			if (go.GetComponent<AudioSource>() is AudioSource audio && audio.isPlaying)
-				line += " playing";
+				line += $" playing {audio.time:F2} s";
 			Console.WriteLine(line);
 			foreach (ImageEffectBase effect in go.GetComponents<ImageEffectBase>())
 				Console.WriteLine($"  {effect.GetType().Name}: {effect.material}");

@@ -33,7 +33,10 @@ public class Joystick : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointer
 
 	public virtual void OnDrag(PointerEventData ped)
 	{
-		Clip.Play();
+		if(!Clip.isPlaying)
+		{
+			Clip.Play();
+		}
 		Vector2 pos;
 		if(RectTransformUtility.ScreenPointToLocalPointInRectangle(bgimg.rectTransform, ped.position, ped.pressEventCamera, out pos))
 		{

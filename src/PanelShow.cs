@@ -56,6 +56,11 @@ public class PanelShow : MonoBehaviour
 	
 	public void HomeBtnPressed()
 	{
+		// Leaving the pause panel lifts its audio pause, as Resume does.
+		if(PausePanel.activeSelf)
+		{
+			AudioListener.pause = false;
+		}
 		Time.timeScale = 1;
 		// timeScale is reset first because a pause or a failure may have left it at 0.
 		Application.LoadLevel(0);
@@ -63,6 +68,10 @@ public class PanelShow : MonoBehaviour
 	
 	public void ReloadBtnPressed()
 	{
+		if(PausePanel.activeSelf)
+		{
+			AudioListener.pause = false;
+		}
 		// Unlike Home, this leaves timeScale as it is.
 		Application.LoadLevel(Application.loadedLevel);
 	}

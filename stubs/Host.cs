@@ -1,6 +1,6 @@
 // Stand-in for the Unity player's own part, which no script calls: the build's scenes, the frame (Start, Update,
-// coroutines and invokes on scaled time, image effects, then destroys and a scene load at its end) and the
-// input that the host program (example/) feeds in.
+// coroutines and invokes on scaled time, image effects, the playing sounds' seconds, then destroys and a scene
+// load at its end) and the input that the host program (example/) feeds in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -88,6 +88,10 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in live)
 				if (Live(b) && b.GetComponent<Camera>() != null)
 					Call(b, "OnRenderImage", source, destination);
+			if (!AudioListener.pause)
+				foreach (AudioSource a in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<AudioSource>()))
+					if (a.isPlaying)
+						a.time += seconds;
 			Input.down = null;
 			foreach (KeyValuePair<Object, double> d in destroys.ToArray())
 				if (time + 1e-6 >= d.Value)

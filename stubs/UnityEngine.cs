@@ -313,7 +313,15 @@ namespace UnityEngine
 	{
 		public float volume = 1;
 		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
+		// Seconds played since Play started the clip from its beginning; the host's frame advances it.
+		public float time;
+
+		public void Play()
+		{
+			isPlaying = true;
+			time = 0;
+		}
+
 		public void Stop() => isPlaying = false;
 	}
 

@@ -281,11 +281,12 @@ public class GameTests
 		Assert.Equal(1, Time.timeScale);
 		Run("hit Jeep CannonSphere", "press PauseBtnPressed", "press ResumeBtnPressed");
 		Assert.False(Find("Staring"));
-		Run("wait 5", "press ReloadBtnPressed", "wait 0.02");
+		Run("wait 5", "press PauseBtnPressed", "press ReloadBtnPressed", "wait 0.02");
 		Assert.Equal(6, Application.loadedLevel);
-		Assert.True(Find("Jeep") && Find("Staring"));
+		Assert.True(Find("Jeep") && Find("Staring") && !AudioListener.pause);
 		Run("press PauseBtnPressed", "press HomeBtnPressed", "wait 0.02");
 		Assert.Equal(0, Application.loadedLevel);
+		Assert.False(AudioListener.pause);
 		PlayerPrefs.SetInt("Lock2", 0);
 		Level(2);
 		Run("press NextBtnPressed", "wait 0.05");
@@ -330,6 +331,8 @@ public class GameTests
 		Assert.Equal(200 / 3f * 0.5f, Knob.x, 3);
 		Assert.True(Playing("Joystick"));
 		Assert.Equal(-45, Angles("Cannon").y, 3);
+		Run("drag 200 100", "wait 0.1");
+		Assert.Equal(0.2f, Find("Joystick").GetComponent<AudioSource>().time, 3);
 		Run("release");
 		Assert.False(Playing("Joystick"));
 		Assert.Equal(0, Knob.x);
