@@ -278,7 +278,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void FireBtn()
     {
-         panelManage.GetComponent<AudioSource>().audio.Play();
+         panelManage.GetComponent<AudioSource>().Play();
 
          fireBtn = true;
 
